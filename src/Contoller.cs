@@ -199,17 +199,17 @@ public class Contoller : MonoBehaviour
 				Destroy (lineParent [2].transform.FindChild ((reel3Elements - 1) + "").gameObject);
 
 				GameObject goLine1 = NGUITools.AddChild (lineParent [0], iconesNew [winIcone]);
-				goLine1.name = reel1Elements + "";
+				goLine1.name = (reel1Elements - 1) + "";
 				goLine1.transform.localPosition = lastPos [0];
 				line1ShowCase [0] = goLine1;
 
 				GameObject goLine2 = NGUITools.AddChild (lineParent [1], iconesNew [winIcone]);
-				goLine2.name = reel2Elements + "";
+				goLine2.name = (reel2Elements - 1) + "";
 				goLine2.transform.localPosition = lastPos [1];
 				line2ShowCase [0] = goLine2;
 
 				GameObject goLine3 = NGUITools.AddChild (lineParent [2], iconesNew [winIcone]);
-				goLine3.name = reel3Elements + "";
+				goLine3.name = (reel3Elements - 1) + "";
 				goLine3.transform.localPosition = lastPos [2];
 				line3ShowCase [0] = goLine3;
 

@@ -30,7 +30,7 @@ public class FBHandler : MonoBehaviour {
 	}
 	
 	void MeCallBack(string error, object result){
-		JObject jsonObject = JObject.Parse(result.ToString ());
+		JSONNode jsonObject = JSON.Parse(result.ToString ());
 		fbUserName = (string)jsonObject ["name"];
 		fbUserId = (string)jsonObject ["id"];
 		fbUserFirstName = (string)jsonObject ["first_name"];
@@ -57,7 +57,7 @@ public class FBHandler : MonoBehaviour {
 	}
 	
 	void FriendCallBack(string error, object result){
-		JObject  jsonObject = JObject.Parse (result.ToString());
+		JSONNode  jsonObject = JSON.Parse (result.ToString());
 		for(int i=0;i< jsonObject["data"].Count;i++)
 		{
 			var obj = jsonObject["data"][i];

@@ -32,7 +32,6 @@ public class Login : MonoBehaviour {
 	void Start () 
 	{
 
-		PlayerPrefs.SetFloat("BronzeChips", 20);
 
 		leaderboardDetails.Clear();
 			if(PlayerPrefs.GetInt ("IsSet")==0)
@@ -78,7 +77,7 @@ public class Login : MonoBehaviour {
 	}
 	void MeCallBack(string error, object result){
 			Debug.Log("Me Call Back");
-			JObject jsonObject = JObject.Parse(result.ToString ());
+			JSONNode jsonObject = JSON.Parse(result.ToString ());
 			Debug.Log("Email id :: "+(string)jsonObject ["email"]);
 			PlayerPrefs.SetString ("kEmail", (string)jsonObject ["email"]);
 			fbUserName = (string)jsonObject ["name"];

@@ -179,7 +179,7 @@ public class MultiPlayerController : MonoBehaviour
 
 
 
-			string msgText = "Hey, " + PlayerPrefs.GetString ("FBUserName") + " sent you invitation for JackPot!";
+			string msgText = "Hey, " + PlayerPrefs.GetString ("userName") + " sent you invitation for JackPot!";
 			PushSample.Instance.sendPushToUser (item.Key, msgText);
 
 			gamePlayScreen.SetActive (true);

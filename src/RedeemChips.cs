@@ -69,6 +69,7 @@ public class RedeemChips : MonoBehaviour {
 			float enterdCoins;
 			float.TryParse(txtCoins.value,out enterdCoins);
 			coins		-=	enterdCoins;
+			PlayerPrefs.SetFloat("GoldChips", coins);
 
 			Login.sharedInstance.makeUIVisible(Login.sharedInstance.screen[1]);
 			//now send the request to webservice

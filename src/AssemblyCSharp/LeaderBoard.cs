@@ -50,6 +50,7 @@ public class LeaderBoard : MonoBehaviour
             double.TryParse(bronchips.ToString(),out xVal);
             debugstring+="  after double conversion";
 
+            scoreBoardService.SaveUserScore(cons.gameNameForLeaderBoard,userNm,xVal);
             debugstring+="  after ScoreSave";
 
             // Storing the current total means later starts only pass the check once chips rise
@@ -73,6 +74,7 @@ public class LeaderBoard : MonoBehaviour
 
         scoreBoardService = App42API.BuildScoreBoardService();
         Login.sharedInstance.clearLeaderBoard();
+        scoreBoardService.GetTopNScores(cons.gameNameForLeaderBoard,max,new LeaderBoardCallBack ());
 
 	}
 

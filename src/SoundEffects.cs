@@ -1,0 +1,8 @@
+using UnityEngine;
+
+//The sound effects that MusicManagers plays for a winning or a losing spin.
+public enum SoundEffects
+{
+	correctSound,
+	WrongSound
+}
