@@ -83,8 +83,10 @@ public static class Scenes
 		Add<DailyBonus> ("DailyBonus");
 		GameObject root = Obj ("UI Root");
 		var screens = new List<GameObject> ();
-		foreach (string name in new[] { "LoginParent", "FBLoginScreen", "GuestLoginScreen", "IAP Settings", "LeaderboardPrefab", "RedeemScreen" })
+		foreach (string name in new[] { "LoginParent", "FBLoginScreen", "GuestLoginScreen", "IAP Settings", "LeaderboardPrefab", "RedeemScreen" }) {
 			screens.Add (Obj (name, root, name == "LoginParent"));
+			Label ("Title", screens [screens.Count - 1], name);
+		}
 		Login login = Add<Login> ("LoginManager");
 		login.screen = screens;
 		login.currentScreen = "LoginParent";

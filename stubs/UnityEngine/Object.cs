@@ -66,6 +66,10 @@ namespace UnityEngine
 			Host.objects.Add (this);
 		}
 
+		public GameObject gameObject {
+			get { return this; }
+		}
+
 		public bool activeSelf {
 			get { return active; }
 		}
