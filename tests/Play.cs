@@ -16,7 +16,7 @@ public static class Play
 {
 	public static readonly List<string> Log = new List<string> ();
 	public static readonly Server.WebService Web;
-	public static readonly int WarpPort;
+	static Server.WarpServer warp;
 	public static string Dir, App42;
 
 	static Play ()
@@ -25,8 +25,6 @@ public static class Play
 		File.WriteAllText (users, "[{\"uname\":\"carol\",\"user_score\":\"800\"},{\"uname\":\"bob\",\"user_score\":3400},{\"uname\":\"alice\",\"user_score\":1200}]");
 		Web = new Server.WebService (users);
 		Environment.SetEnvironmentVariable ("HTTP_PROXY", "http://127.0.0.1:" + Web.Start (0));
-		WarpPort = new Server.WarpServer ().Start (0);
-		Environment.SetEnvironmentVariable ("APPWARP_SERVER", "127.0.0.1:" + WarpPort);
 		Scenes.Register ();
 		Host.Output = line => {
 			lock (Log)
@@ -41,8 +39,8 @@ public static class Play
 		return file;
 	}
 
-	// A new install: its own PlayerPrefs file and a signed-in user (Alice, friend of Bob); the
-	// App42 folder is shared with the players that the same test starts.
+	// A new install (newData): its own PlayerPrefs file, a new App42 folder and AppWarp server, and
+	// a signed-in user, Alice, friend of Bob; else the same install started again.
 	public static void Start (object scene, Action prefs = null, bool newData = true)
 	{
 		if (newData) {
@@ -50,9 +48,13 @@ public static class Play
 			App42 = Path.Combine (Dir, "app42");
 			Directory.CreateDirectory (App42);
 			Environment.SetEnvironmentVariable ("APP42_DATA", App42);
+			Environment.SetEnvironmentVariable ("PLAYERPREFS_FILE", Path.Combine (Dir, "alice.prefs"));
+			Environment.SetEnvironmentVariable ("FACEBOOK_USER_FILE", UserFile ("1001", "Alice", "1002", "Bob Doe"));
+			if (warp != null)
+				warp.Stop ();
+			warp = new Server.WarpServer ();
+			Environment.SetEnvironmentVariable ("APPWARP_SERVER", "127.0.0.1:" + warp.Start (0));
 		}
-		Environment.SetEnvironmentVariable ("PLAYERPREFS_FILE", Path.Combine (Dir, Guid.NewGuid ().ToString ("N") + ".prefs"));
-		Environment.SetEnvironmentVariable ("FACEBOOK_USER_FILE", UserFile ("1001", "Alice", "1002", "Bob Doe"));
 		Host.Reset ();
 		lock (Log)
 			Log.Clear ();
@@ -68,13 +70,17 @@ public static class Play
 			Host.Frame (0.1f);
 	}
 
-	// Frames until done, for what waits on a server: game time runs ten times as fast as real time.
-	public static void Until (Func<bool> done, float realSeconds = 20)
+	// Frames until done, for what waits on a server or another player: game time runs speed times
+	// as fast as real time.
+	public static void Until (Func<bool> done, float realSeconds = 20, float speed = 10)
 	{
 		var clock = Stopwatch.StartNew ();
+		double last = 0;
 		while (!done () && clock.Elapsed.TotalSeconds < realSeconds) {
-			Host.Frame (0.1f);
 			Thread.Sleep (10);
+			double now = clock.Elapsed.TotalSeconds;
+			Host.Frame ((float)((now - last) * speed));
+			last = now;
 		}
 		Assert.True (done (), "timed out; log:\n" + string.Join ("\n", Logged ()));
 	}
