@@ -42,11 +42,9 @@ public static class Program
 			}
 			if (!waiting && lines.TryTake (out string command)) {
 				Console.WriteLine ("> " + command);
-				double seconds = Run (command.Trim ());
-				waiting = seconds > 0;
-				waitUntil = now + seconds;
-				if (!waiting)
-					Show ();
+				// What the line did shows after the next frame, or after the wait.
+				waitUntil = now + Run (command.Trim ());
+				waiting = true;
 			} else if (!waiting && lines.IsCompleted)
 				break;
 			Thread.Sleep (15);
