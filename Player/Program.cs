@@ -32,7 +32,7 @@ public static class Program
 		var clock = Stopwatch.StartNew ();
 		double last = 0, waitUntil = 0;
 		bool waiting = false;
-		while (!Host.QuitRequested) {
+		while (true) {
 			double now = clock.Elapsed.TotalSeconds;
 			Host.Frame ((float)(now - last));
 			last = now;
@@ -40,6 +40,8 @@ public static class Program
 				waiting = false;
 				Show ();
 			}
+			if (Host.QuitRequested)
+				break;
 			if (!waiting && lines.TryTake (out string command)) {
 				Console.WriteLine ("> " + command);
 				// What the line did shows after the next frame, or after the wait.
