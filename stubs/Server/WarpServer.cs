@@ -1,5 +1,5 @@
 // Stand-in for the multiplayer server that the game's client (stubs/AppWarp) talks to: users, turn
-// rooms, chat and turns, in memory, one JSON object a line over TCP on 127.0.0.1.
+// rooms, chat and turns, in memory, one JSON object a line over TCP on 127.0.0.1 (the client's Message).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -7,35 +7,15 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text.Json;
-using System.Text.Json.Serialization;
+using com.shephertz.app42.gaming.multiplayer.client.command;
+using com.shephertz.app42.gaming.multiplayer.client.constants;
+using com.shephertz.app42.gaming.multiplayer.client.message;
 using System.Threading;
 
 namespace Server
 {
 	public class WarpServer
 	{
-		// The client's result codes.
-		const int Success = 0, NotFound = 1, BadRequest = 2;
-
-		// One line of the wire, as the client writes it.
-		class Line
-		{
-			public string Type { get; set; }
-			public int? Result { get; set; }
-			public string User { get; set; }
-			public string Room { get; set; }
-			public string Name { get; set; }
-			public string Owner { get; set; }
-			public int? MaxUsers { get; set; }
-			public int? TurnTime { get; set; }
-			public Dictionary<string, string> Properties { get; set; }
-			public string[] Rooms { get; set; }
-			public string[] Users { get; set; }
-			public string Sender { get; set; }
-			public string Next { get; set; }
-			public string Text { get; set; }
-		}
-
 		class Session
 		{
 			public TcpClient Tcp;
@@ -57,11 +37,6 @@ namespace Server
 			public int Game;
 			public Timer Timer;
 		}
-
-		static readonly JsonSerializerOptions options = new JsonSerializerOptions {
-			PropertyNamingPolicy = JsonNamingPolicy.CamelCase,
-			DefaultIgnoreCondition = JsonIgnoreCondition.WhenWritingNull
-		};
 
 		// One lock around all the state.
 		readonly object gate = new object ();
@@ -114,7 +89,7 @@ namespace Server
 				StreamReader reader = new StreamReader (tcp.GetStream ());
 				string text;
 				while ((text = reader.ReadLine ()) != null) {
-					Line m = JsonSerializer.Deserialize<Line> (text, options);
+					Message m = JsonSerializer.Deserialize<Message> (text, Message.Options);
 					lock (gate)
 						Handle (s, m);
 				}
@@ -130,9 +105,9 @@ namespace Server
 			tcp.Close ();
 		}
 
-		void Handle (Session s, Line m)
+		void Handle (Session s, Message m)
 		{
-			if (m.Type == "connect") {
+			if (m.Type == MessageType.Connect) {
 				// A name that connects again drops its earlier connection.
 				if (users.TryGetValue (m.User, out Session old) && old != s) {
 					Leave (old);
@@ -140,66 +115,66 @@ namespace Server
 				}
 				s.User = m.User;
 				users [m.User] = s;
-				Send (s, new Line { Type = m.Type, Result = Success });
+				Send (s, new Message { Type = m.Type, Result = ResultCode.Success });
 				return;
 			}
 			if (s.User == null) {
-				Send (s, new Line { Type = m.Type, Result = BadRequest });
+				Send (s, new Message { Type = m.Type, Result = ResultCode.BadRequest });
 				return;
 			}
 			Room room = m.Room != null && rooms.TryGetValue (m.Room, out Room found) ? found : null;
 			switch (m.Type) {
-			case "createRoom":
+			case MessageType.CreateRoom:
 				room = new Room { Id = (++lastRoomId).ToString (), Name = m.Name, Owner = m.Owner, MaxUsers = m.MaxUsers ?? 0,
 					TurnTime = m.TurnTime ?? 0, Properties = m.Properties ?? new Dictionary<string, string> () };
 				rooms.Add (room.Id, room);
-				Send (s, new Line { Type = m.Type, Result = Success, Room = room.Id, Owner = room.Owner });
+				Send (s, new Message { Type = m.Type, Result = ResultCode.Success, Room = room.Id, Owner = room.Owner });
 				break;
-			case "getMatchedRooms":
+			case MessageType.GetMatchedRooms:
 				// Rooms whose properties hold all those asked for and that have a free seat.
 				string[] ids = rooms.Values.Where (r => r.Joined.Count < r.MaxUsers
 					&& m.Properties.All (p => r.Properties.TryGetValue (p.Key, out string v) && v == p.Value)).Select (r => r.Id).ToArray ();
-				Send (s, new Line { Type = m.Type, Result = Success, Rooms = ids });
+				Send (s, new Message { Type = m.Type, Result = ResultCode.Success, Rooms = ids });
 				break;
-			case "joinRoom":
+			case MessageType.JoinRoom:
 				if (room == null) {
-					Send (s, new Line { Type = m.Type, Result = NotFound, Room = m.Room });
+					Send (s, new Message { Type = m.Type, Result = ResultCode.NotFound, Room = m.Room });
 				} else if (s.Room != room && room.Joined.Count >= room.MaxUsers) {
-					Send (s, new Line { Type = m.Type, Result = BadRequest, Room = m.Room });
+					Send (s, new Message { Type = m.Type, Result = ResultCode.BadRequest, Room = m.Room });
 				} else {
 					if (s.Room != room) {
 						Leave (s);
 						room.Joined.Add (s.User);
 						s.Room = room;
 					}
-					Send (s, new Line { Type = m.Type, Result = Success, Room = room.Id, Owner = room.Owner });
-					Tell (room, new Line { Type = "userJoined", User = s.User }, s);
+					Send (s, new Message { Type = m.Type, Result = ResultCode.Success, Room = room.Id, Owner = room.Owner });
+					Tell (room, new Message { Type = MessageType.UserJoined, User = s.User }, s);
 				}
 				break;
-			case "subscribeRoom":
+			case MessageType.SubscribeRoom:
 				if (room != null && !room.Subscribers.Contains (s))
 					room.Subscribers.Add (s);
 				break;
-			case "getLiveRoomInfo":
+			case MessageType.GetLiveRoomInfo:
 				if (room == null)
-					Send (s, new Line { Type = m.Type, Result = NotFound, Room = m.Room });
+					Send (s, new Message { Type = m.Type, Result = ResultCode.NotFound, Room = m.Room });
 				else
-					Send (s, new Line { Type = m.Type, Result = Success, Room = room.Id, Owner = room.Owner, Users = room.Joined.ToArray () });
+					Send (s, new Message { Type = m.Type, Result = ResultCode.Success, Room = room.Id, Owner = room.Owner, Users = room.Joined.ToArray () });
 				break;
-			case "chat":
+			case MessageType.Chat:
 				if (s.Room != null)
-					Tell (s.Room, new Line { Type = m.Type, Sender = s.User, Text = m.Text }, null);
+					Tell (s.Room, new Message { Type = m.Type, Sender = s.User, Text = m.Text }, null);
 				break;
-			case "startGame":
+			case MessageType.StartGame:
 				if (s.Room != null) {
 					StartTurns (s.Room, s.User);
-					Tell (s.Room, new Line { Type = "gameStarted", Sender = s.User, Next = s.User }, null);
+					Tell (s.Room, new Message { Type = MessageType.GameStarted, Sender = s.User, Next = s.User }, null);
 				}
 				break;
-			case "stopGame":
+			case MessageType.StopGame:
 				if (s.Room != null) {
 					StopTurns (s.Room);
-					Tell (s.Room, new Line { Type = "gameStopped", Sender = s.User }, null);
+					Tell (s.Room, new Message { Type = MessageType.GameStopped, Sender = s.User }, null);
 				}
 				break;
 			}
@@ -217,7 +192,7 @@ namespace Server
 			room.Joined.Remove (s.User);
 			if (room.Joined.Count == 0)
 				StopTurns (room);
-			Tell (room, new Line { Type = "userLeft", User = s.User }, null);
+			Tell (room, new Message { Type = MessageType.UserLeft, User = s.User }, null);
 		}
 
 		void StartTurns (Room room, string first)
@@ -249,21 +224,21 @@ namespace Server
 		{
 			string mover = room.Turn;
 			room.Turn = room.Joined [(room.Joined.IndexOf (mover) + 1) % room.Joined.Count];
-			Tell (room, new Line { Type = "moveCompleted", Sender = mover, Text = "", Next = room.Turn }, null);
+			Tell (room, new Message { Type = MessageType.MoveCompleted, Sender = mover, Text = "", Next = room.Turn }, null);
 		}
 
 		// To every subscriber of the room but one (or none).
-		void Tell (Room room, Line line, Session except)
+		void Tell (Room room, Message line, Session except)
 		{
 			foreach (Session s in room.Subscribers)
 				if (s != except)
 					Send (s, line);
 		}
 
-		static void Send (Session s, Line line)
+		static void Send (Session s, Message line)
 		{
 			try {
-				s.Writer.WriteLine (JsonSerializer.Serialize (line, options));
+				s.Writer.WriteLine (JsonSerializer.Serialize (line, Message.Options));
 			} catch (Exception) {
 				// That connection is gone; its own thread ends it.
 			}

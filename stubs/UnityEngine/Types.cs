@@ -32,11 +32,6 @@ namespace UnityEngine
 		{
 			return new Vector3 (a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
 		}
-
-		public override string ToString ()
-		{
-			return "(" + x + ", " + y + ", " + z + ")";
-		}
 	}
 
 	public struct Rect
@@ -54,6 +49,11 @@ namespace UnityEngine
 		public bool Contains (Vector2 point)
 		{
 			return point.x >= x && point.x < x + width && point.y >= y && point.y < y + height;
+		}
+
+		public override string ToString ()
+		{
+			return "(x:" + x + ", y:" + y + ", width:" + width + ", height:" + height + ")";
 		}
 	}
 
