@@ -37,21 +37,11 @@ namespace Server
 			return ((IPEndPoint)listener.LocalEndpoint).Port;
 		}
 
-		public void Stop ()
-		{
-			listener.Stop ();
-		}
-
 		void Accept ()
 		{
-			try {
-				while (true) {
-					TcpClient client = listener.AcceptTcpClient ();
-					ThreadPool.QueueUserWorkItem (_ => Serve (client));
-				}
-			} catch (SocketException) {
-				// Stop closed the listener.
-			} catch (ObjectDisposedException) {
+			while (true) {
+				TcpClient client = listener.AcceptTcpClient ();
+				ThreadPool.QueueUserWorkItem (_ => Serve (client));
 			}
 		}
 
