@@ -34,8 +34,12 @@ public static class Program
 		bool waiting = false;
 		while (true) {
 			double now = clock.Elapsed.TotalSeconds;
+			string scene = Application.loadedLevelName;
 			Host.Frame ((float)(now - last));
 			last = now;
+			// A scene that has just loaded shows after its first frame, when Start has run.
+			if (scene != Application.loadedLevelName)
+				continue;
 			if (waiting && now >= waitUntil) {
 				waiting = false;
 				Show ();
