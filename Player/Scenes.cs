@@ -157,7 +157,9 @@ public static class Scenes
 		foreach (string name in new[] { "lblInGame0", "lblInGame1", "lblSpin", "lblBronze", "lblSilver", "lblGold", "lblBet", "lblWin" })
 			slot.lblInGame.Add (Label (name, screen));
 		slot.lblInGame [7].gameObject.AddComponent<TweenAlpha> ().enabled = false;
-		slot.ristrictPanle = Obj ("RistrictPanel", screen, false);
+		// The panel that blocks the screen during a spin shows as a label while it is up.
+		slot.ristrictPanle = Label ("RistrictPanel", screen, "Blocked").gameObject;
+		slot.ristrictPanle.SetActive (false);
 		slot.handle = Obj ("Handle", screen);
 		slot.handle.AddComponent<Animation> ();
 		slot.handle.AddComponent<Collider> ().screenRect = new Rect (900, 300, 100, 300);

@@ -44,8 +44,9 @@ public class Contoller : MonoBehaviour
 		public float balance;	
 		public float betAmount;
 		/// <summary>
-		/// Counts the chips taken by BtnAdd since the last spin. SpinRile1 adds them back after
-		/// deducting the full betAmount, so those increments are not charged twice.
+		/// Counts the chips taken by BtnAdd and by selecting lines since the last spin, less those
+		/// that BtnDeduct and deselecting gave back. SpinRile1 adds them back after deducting the
+		/// full betAmount, so those chips are charged once.
 		/// </summary>
 		public float addDuplicate;
 		int spinNo;
@@ -409,7 +410,8 @@ public class Contoller : MonoBehaviour
 						PlayerPrefs.SetFloat ("BronzeChips", PlayerPrefs.GetFloat ("BronzeChips") - 2);
 						betAmount += 2;
 					}
-					// Allows SpinRile to start even if the balance is now 0.
+					// Allows SpinRile to start even if the balance is now 0, as long as the balance
+					// covers what the spin still charges.
 					isAbleToSpin = true;
 					UpdateLable ();
 				}
@@ -427,6 +429,7 @@ public class Contoller : MonoBehaviour
 				if (chackBoxPayLine.Contains ("1") && betPerPayLine [0] > 1) {
 
 								betPerPayLine [0]--;
+								addDuplicate -= 2;
 								PlayerPrefs.SetFloat ("BronzeChips", PlayerPrefs.GetFloat ("BronzeChips") + 2);
 								betAmount -= 2;
 
@@ -434,6 +437,7 @@ public class Contoller : MonoBehaviour
 				if (chackBoxPayLine.Contains ("2") && betPerPayLine [1] > 1) {
 
 								betPerPayLine [1]--;
+								addDuplicate -= 2;
 								PlayerPrefs.SetFloat ("BronzeChips", PlayerPrefs.GetFloat ("BronzeChips") + 2);
 								betAmount -= 2;
 						
@@ -441,6 +445,7 @@ public class Contoller : MonoBehaviour
 				if (chackBoxPayLine.Contains ("3") && betPerPayLine [2] > 1) {
 
 								betPerPayLine [2]--;
+								addDuplicate -= 2;
 								PlayerPrefs.SetFloat ("BronzeChips", PlayerPrefs.GetFloat ("BronzeChips") + 2);
 								betAmount -= 2;
 						
@@ -448,6 +453,7 @@ public class Contoller : MonoBehaviour
 				if (chackBoxPayLine.Contains ("4") && betPerPayLine [3] > 1) {
 
 								betPerPayLine [3]--;
+								addDuplicate -= 2;
 								PlayerPrefs.SetFloat ("BronzeChips", PlayerPrefs.GetFloat ("BronzeChips") + 2);
 								betAmount -= 2;
 						
@@ -455,6 +461,7 @@ public class Contoller : MonoBehaviour
 				if (chackBoxPayLine.Contains ("5") && betPerPayLine [4] > 1) {
 
 								betPerPayLine [4]--;
+								addDuplicate -= 2;
 								PlayerPrefs.SetFloat ("BronzeChips", PlayerPrefs.GetFloat ("BronzeChips") + 2);
 								betAmount -= 2;
 						
@@ -546,17 +553,19 @@ public class Contoller : MonoBehaviour
 		}
 
 		/// <summary>
-		/// A spin needs at least one selected line or a remaining free spin, plus chips or a bet
-		/// just raised. ristrictPanle is shown to block input until the result is shown.
+		/// A spin needs at least one selected line or a remaining free spin, plus the chips that
+		/// SpinRile1 checks. ristrictPanle is shown to block input until the result is shown.
 		/// </summary>
 		public void SpinRile ()
 		{
 				UnityEngine.Debug.Log (chackBoxPayLine.Count + " & " + PlayerPrefs.GetInt ("RemainingSpin"));
 				if (chackBoxPayLine.Count > 0 || PlayerPrefs.GetInt ("RemainingSpin") > 0) {
-						if (PlayerPrefs.GetFloat ("BronzeChips") > 0 || isAbleToSpin) {
+						if ((chackBoxPayLine.Count > 0 && PlayerPrefs.GetFloat ("BronzeChips") > betAmount - addDuplicate)
+								|| (isAbleToSpin && PlayerPrefs.GetFloat ("BronzeChips") >= betAmount - addDuplicate)) {
 								ristrictPanle.SetActive (true);
 								spinNo++;
-								PlayerPrefs.SetInt ("RemainingSpin", PlayerPrefs.GetInt ("RemainingSpin") - 1);
+								if (PlayerPrefs.GetInt ("RemainingSpin") > 0)
+										PlayerPrefs.SetInt ("RemainingSpin", PlayerPrefs.GetInt ("RemainingSpin") - 1);
 
 								StartCoroutine (SpinRile1 ());
 								handle.GetComponent<Animation> ().Play ();
@@ -575,8 +584,10 @@ public class Contoller : MonoBehaviour
 				yield return new WaitForSeconds (0.45f);
 				isSpinFirst = true;
 		
-				// The balance must exceed the whole bet, unless BtnAdd has just set isAbleToSpin.
-				if ((chackBoxPayLine.Count > 0 && PlayerPrefs.GetFloat ("BronzeChips") > betAmount) || isAbleToSpin) {
+				// The balance must exceed what the spin still charges, betAmount less addDuplicate.
+				// Just after BtnAdd it need only cover it. SpinRile checks the same before it starts.
+				if ((chackBoxPayLine.Count > 0 && PlayerPrefs.GetFloat ("BronzeChips") > betAmount - addDuplicate)
+						|| (isAbleToSpin && PlayerPrefs.GetFloat ("BronzeChips") >= betAmount - addDuplicate)) {
 						isAbleToSpin = false;
 						if (PlayerPrefs.GetInt ("IsMultiPlayer") == 0) {
 
@@ -833,6 +844,7 @@ public class Contoller : MonoBehaviour
 						chackBoxPayLine.Add (name);
 						PlayerPrefs.SetFloat ("BronzeChips", PlayerPrefs.GetFloat ("BronzeChips") - 2);
 						betAmount += 2;
+						addDuplicate += 2;
 						UpdateLable ();
 				}
 		}
@@ -849,6 +861,7 @@ public class Contoller : MonoBehaviour
 						PlayerPrefs.SetFloat ("BronzeChips", PlayerPrefs.GetFloat ("BronzeChips") + 2 * betPerPayLine [0]);
 						balance += 2 * betPerPayLine [0];
 						betAmount -= 2 * betPerPayLine [0];
+						addDuplicate -= 2 * betPerPayLine [0];
 						betPerPayLine [0] = 1;
 						break;
 
@@ -857,6 +870,7 @@ public class Contoller : MonoBehaviour
 						PlayerPrefs.SetFloat ("BronzeChips", PlayerPrefs.GetFloat ("BronzeChips") + 2 * betPerPayLine [1]);
 						balance += 2 * betPerPayLine [1];
 						betAmount -= 2 * betPerPayLine [1];
+						addDuplicate -= 2 * betPerPayLine [1];
 						betPerPayLine [1] = 1;
 						break;
 			
@@ -865,6 +879,7 @@ public class Contoller : MonoBehaviour
 						PlayerPrefs.SetFloat ("BronzeChips", PlayerPrefs.GetFloat ("BronzeChips") + 2 * betPerPayLine [2]);
 						balance += 2 * betPerPayLine [2];
 						betAmount -= 2 * betPerPayLine [2];
+						addDuplicate -= 2 * betPerPayLine [2];
 						betPerPayLine [2] = 1;
 						break;
 			
@@ -873,6 +888,7 @@ public class Contoller : MonoBehaviour
 						PlayerPrefs.SetFloat ("BronzeChips", PlayerPrefs.GetFloat ("BronzeChips") + 2 * betPerPayLine [3]);
 						balance += 2 * betPerPayLine [3];
 						betAmount -= 2 * betPerPayLine [3];
+						addDuplicate -= 2 * betPerPayLine [3];
 						betPerPayLine [3] = 1;
 
 						break;
@@ -881,6 +897,7 @@ public class Contoller : MonoBehaviour
 						PlayerPrefs.SetFloat ("BronzeChips", PlayerPrefs.GetFloat ("BronzeChips") + 2 * betPerPayLine [4]);
 						balance += 2 * betPerPayLine [4];
 						betAmount -= 2 * betPerPayLine [4];
+						addDuplicate -= 2 * betPerPayLine [4];
 						betPerPayLine [4] = 1;
 
 						break;

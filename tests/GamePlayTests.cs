@@ -66,6 +66,15 @@ public class GamePlayTests
 			Assert.Equal (chips, Bronze);
 			Assert.Equal (10, c.betAmount);
 		}
+		PlayerPrefs.SetFloat ("BronzeChips", 500);
+		c.SpinRile ();
+		Play.Run (20);
+		float before = Bronze;
+		c.BtnAdd ();
+		c.BtnDeduct ();
+		c.SpinRile ();
+		Play.Run (1);
+		Assert.Equal (before - 10, Bronze);
 	}
 
 	[Fact]
@@ -86,6 +95,18 @@ public class GamePlayTests
 		c.SpinRile ();
 		Play.Run (1);
 		Assert.Equal (before - 10, Bronze);
+		Assert.Equal (98, PlayerPrefs.GetInt ("RemainingSpin"));
+		// Chips that do not cover the next spin start none: no panel left up, no spin used, no debt.
+		Play.Run (20);
+		PlayerPrefs.SetFloat ("BronzeChips", 5);
+		c.SpinRile ();
+		Assert.False (c.ristrictPanle.activeSelf);
+		PlayerPrefs.SetFloat ("BronzeChips", 12);
+		c.BtnAdd ();
+		c.SpinRile ();
+		Play.Run (1);
+		Assert.Equal (2, Bronze);
+		Assert.False (c.ristrictPanle.activeSelf);
 		Assert.Equal (98, PlayerPrefs.GetInt ("RemainingSpin"));
 	}
 
