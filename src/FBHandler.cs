@@ -30,6 +30,11 @@ public class FBHandler : MonoBehaviour {
 	}
 	
 	void MeCallBack(string error, object result){
+		if (error != null) {
+			Debug.Log (error);
+			MultiPlayerController.Instance.popUpLoading.SetActive (false);
+			return;
+		}
 		JSONNode jsonObject = JSON.Parse(result.ToString ());
 		fbUserName = (string)jsonObject ["name"];
 		fbUserId = (string)jsonObject ["id"];
@@ -57,7 +62,10 @@ public class FBHandler : MonoBehaviour {
 	}
 	
 	void FriendCallBack(string error, object result){
-		JSONNode  jsonObject = JSON.Parse (result.ToString());
+		//a failed request lists no friends, and the rest goes on
+		if (error != null)
+			Debug.Log (error);
+		JSONNode  jsonObject = error == null ? JSON.Parse (result.ToString()) : new JSONClass ();
 		for(int i=0;i< jsonObject["data"].Count;i++)
 		{
 			var obj = jsonObject["data"][i];

@@ -77,6 +77,10 @@ public class Login : MonoBehaviour {
 	}
 	void MeCallBack(string error, object result){
 			Debug.Log("Me Call Back");
+			if (error != null) {
+				Debug.Log (error);
+				return;
+			}
 			JSONNode jsonObject = JSON.Parse(result.ToString ());
 			Debug.Log("Email id :: "+(string)jsonObject ["email"]);
 			PlayerPrefs.SetString ("kEmail", (string)jsonObject ["email"]);

@@ -213,6 +213,8 @@ public class MultiPlayerController : MonoBehaviour
 		}
 		btnRInvitationAccept.Clear ();
 		btnRInvitationDecline.Clear ();
+		imageUrlInvitation.Clear ();
+		imageTextureInvitation.Clear ();
 		gridRInvitation.GetComponent<UIGrid>().Reposition ();
 		gridRInvitation.transform.parent.GetComponent<UIScrollView>().ResetPosition ();
 		///////////
@@ -226,10 +228,8 @@ public class MultiPlayerController : MonoBehaviour
 			
 			GameObject instance = NGUITools.AddChild (gridRInvitation, prfbRInvitation);
 			// Row name is the 1-based storage index, read back by accept and decline to shift
-			// later entries down.
+			// later entries down; the shift renames the later rows to match.
 			instance.name=string.Empty+i.ToString();
-			// These URL and texture lists are never cleared, so a second call appends and the
-			// coroutine loads the older rows again.
 			imageUrlInvitation.Add((string)jData["ProfilePic"]);
 			imageTextureInvitation.Add(instance.gameObject.GetComponentInChildren<UITexture> ());
 
@@ -294,6 +294,7 @@ public class MultiPlayerController : MonoBehaviour
 		for ( int i= accpted; i<maxRoomCount;i++) {
 						
 			PlayerPrefs.SetString ("Invitation" + i, PlayerPrefs.GetString ("Invitation" + (i + 1)));
+			gridRInvitation.transform.FindChild (string.Empty + (i + 1)).name = string.Empty + i;
 		}
 		PlayerPrefs.SetInt ("InvitationCounter", PlayerPrefs.GetInt ("InvitationCounter") - 1);
 		StartCoroutine (ResetScrollView ());
@@ -310,6 +311,7 @@ public class MultiPlayerController : MonoBehaviour
 		for ( int i= decline; i<maxRoomCount;i++) {
 			
 			PlayerPrefs.SetString ("Invitation" + i, PlayerPrefs.GetString ("Invitation" + (i + 1)));
+			gridRInvitation.transform.FindChild (string.Empty + (i + 1)).name = string.Empty + i;
 		}
 		PlayerPrefs.SetInt ("InvitationCounter", PlayerPrefs.GetInt ("InvitationCounter") - 1);
 		StartCoroutine (ResetScrollView ());

@@ -50,7 +50,7 @@ public class ParseNames : MonoBehaviour {
 			for(int i=0;i<results.Count;i++)
 			{
 				LeaderboardData temp =	new LeaderboardData();
-				temp.NameofUser	=	results[i]["uname"].ToString().Replace("\"", " ");
+				temp.NameofUser	=	results[i]["uname"].ToString().Replace("\"", " ").Trim();
 				int.TryParse(results[i]["user_score"].ToString().Replace("\"", " "),out temp.scoreOfUser);
 				Login.sharedInstance.leaderboardDetails.Add(temp);
 			}
@@ -173,7 +173,7 @@ public class ParseNames : MonoBehaviour {
 	{
 		if (string.IsNullOrEmpty(s))
 			return false;
-		Regex regex = new Regex(@"\w+([-+.']\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*");
+		Regex regex = new Regex(@"^\w+([-+.']\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*$");
 		return regex.IsMatch(s) && !s.EndsWith(".");
 	}
 
@@ -210,7 +210,7 @@ public class ParseNames : MonoBehaviour {
 
 	public void RedeemForWebService(string emailOfPlayer, float coinsRedeemed)
 	{
-		strRedeemURLfinal="http://game-api.example/pbox/redeem.php?user_id=2&email="+(string.IsNullOrEmpty(emailOfPlayer) ? emailOfPlayer : WWW.EscapeURL(emailOfPlayer))+"&uname="+coinsRedeemed;
+		strRedeemURLfinal="http://game-api.example/pbox/redeem.php?user_id="+PlayerPrefs.GetString("id")+"&email="+(string.IsNullOrEmpty(emailOfPlayer) ? emailOfPlayer : WWW.EscapeURL(emailOfPlayer))+"&uname="+WWW.EscapeURL(PlayerPrefs.GetString("userName"))+"&coins="+coinsRedeemed;
 		StartCoroutine(redeemRequest());
 	}
 

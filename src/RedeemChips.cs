@@ -28,7 +28,7 @@ public class RedeemChips : MonoBehaviour {
 	{
 		if (string.IsNullOrEmpty(s))
 			return false;
-		Regex regex = new Regex(@"\w+([-+.']\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*");
+		Regex regex = new Regex(@"^\w+([-+.']\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*$");
 		return regex.IsMatch(s) && !s.EndsWith(".");
 	}
 
@@ -49,7 +49,7 @@ public class RedeemChips : MonoBehaviour {
 			return false;
 		}
 		
-		if(enterdCoins < 0)
+		if(enterdCoins <= 0)
 		{
 			makeWarningVisible("Please Eneter Coins more than 0");
 			return false;

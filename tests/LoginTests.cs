@@ -88,7 +88,15 @@ public class LoginTests
 	public void FacebookLoginShowsFirstNameAndIsStored ()
 	{
 		Open ();
+		string file = Environment.GetEnvironmentVariable ("FACEBOOK_USER_FILE");
+		Environment.SetEnvironmentVariable ("FACEBOOK_USER_FILE", null);
 		L.BtnFBLogin ();
+		Play.Run (0.1f);
+		Assert.Equal ("LoginParent", L.currentScreen);
+		Assert.DoesNotContain (Play.Logged (), l => l.StartsWith ("NullReferenceException"));
+		Environment.SetEnvironmentVariable ("FACEBOOK_USER_FILE", file);
+		L.BtnFBLogin ();
+		Play.Run (0.1f);
 		Assert.Equal ("Alice", Play.Text ("lblPlayerName"));
 		Assert.Equal ("FBLoginScreen", L.currentScreen);
 		Assert.Equal ("fblogin", PlayerPrefs.GetString ("LastLogin"));
@@ -138,7 +146,11 @@ public class LoginTests
 	[Fact]
 	public void RedeemRefusesBadInputElseLowersGoldAndSends ()
 	{
-		Open (() => PlayerPrefs.SetFloat ("GoldChips", 50));
+		Open (() => {
+			PlayerPrefs.SetFloat ("GoldChips", 50);
+			PlayerPrefs.SetString ("id", "4");
+			PlayerPrefs.SetString ("userName", "dee");
+		});
 		L.btnReedemPressed ();
 		RedeemChips redeem = Play.Find ("Redeem").GetComponent<RedeemChips> ();
 		foreach (var (mail, coins, warning) in new[] {
@@ -158,7 +170,7 @@ public class LoginTests
 		Assert.Equal ("FBLoginScreen", L.currentScreen);
 		Play.Until (() => {
 			lock (Play.Web.Redeems)
-				return Play.Web.Redeems.Contains ("redeem: user_id=2 email=dee@mail.example uname=20");
+				return Play.Web.Redeems.Contains ("redeem: user_id=4 email=dee@mail.example uname=dee coins=20");
 		});
 	}
 

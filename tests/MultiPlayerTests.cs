@@ -1,3 +1,4 @@
+using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -35,6 +36,15 @@ public class MultiPlayerTests
 		Assert.Equal (new[] { "Bob Doe" }, MultiPlayerController.Instance.FBUserName);
 		Assert.Null (Play.Find ("PopUpLoading"));
 		Assert.True (Directory.Exists (Path.Combine (Play.App42, "push", "1001", "devices")));
+		// Signed out, the profile and friends requests fail: no friends, and the options still show.
+		Play.Start ("MultiPlayer", () => {
+			Table (0);
+			Environment.SetEnvironmentVariable ("FACEBOOK_USER_FILE", null);
+		}, false);
+		Play.Until (() => Play.Find ("OptionScreen") != null);
+		Assert.Empty (MultiPlayerController.Instance.FBUserName);
+		Assert.Null (Play.Find ("PopUpLoading"));
+		Assert.DoesNotContain (Play.Logged (), l => l.StartsWith ("NullReferenceException"));
 	}
 
 	[Fact]
@@ -112,14 +122,29 @@ public class MultiPlayerTests
 				PlayerPrefs.SetString ("Invitation" + i, "{\"RoomId\":\"" + i + "\",\"UserName\":\"Friend " + i + "\",\"SenderId\":\"7\",\"ProfilePic\":\"http://graph.facebook.com/7/picture\"}");
 			PlayerPrefs.SetInt ("InvitationCounter", 3);
 		});
-		Play.Run (0.1f);
+		Play.Until (() => Play.Find ("OptionScreen") != null);
 		MultiPlayerController.Instance.BtnJoinGame ();
 		Play.Click ("1/btnDecline");
 		Play.Run (0.5f);
 		Assert.Equal (2, PlayerPrefs.GetInt ("InvitationCounter"));
 		Assert.Contains ("\"RoomId\":\"2\"", PlayerPrefs.GetString ("Invitation1"));
 		Assert.Contains ("\"RoomId\":\"3\"", PlayerPrefs.GetString ("Invitation2"));
-		Assert.Null (Play.Find ("1/btnDecline"));
-		Assert.Equal ("Friend 2", Play.Text ("2/UserName"));
+		// The rows left take the shifted indexes, so the next decline removes the row declined.
+		Assert.Equal ("Friend 2", Play.Text ("1/UserName"));
+		Assert.Null (Play.Find ("3/UserName"));
+		Play.Click ("1/btnDecline");
+		Play.Run (0.5f);
+		Assert.Equal (1, PlayerPrefs.GetInt ("InvitationCounter"));
+		Assert.Contains ("\"RoomId\":\"3\"", PlayerPrefs.GetString ("Invitation1"));
+		// Opened again, the screen loads the pictures of its new rows only.
+		UITexture old = Play.Find ("1/Picture").GetComponent<UITexture> ();
+		Play.Until (() => old.mainTexture != null);
+		old.mainTexture = null;
+		MultiPlayerController.Instance.BtnBackInvitation ();
+		MultiPlayerController.Instance.BtnJoinGame ();
+		Play.Run (0.1f);
+		UITexture row = Play.Find ("1/Picture").GetComponent<UITexture> ();
+		Play.Until (() => row.mainTexture != null);
+		Assert.Null (old.mainTexture);
 	}
 }

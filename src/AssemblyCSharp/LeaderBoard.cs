@@ -83,12 +83,12 @@ public class LeaderBoard : MonoBehaviour
         scoreBoardService = App42API.BuildScoreBoardService();
         if(FacebookAndroid.isSessionValid())
         {
-            string facebookId=PlayerPrefs.GetString("userName");
+            string facebookId=userNm;
             scoreBoardService.SaveUserScore(cons.gameNameForLeaderBoard, facebookId,score);
         }
         else
         {
-            string facebookId=PlayerPrefs.GetString("userName");
+            string facebookId=userNm;
             scoreBoardService.SaveUserScore(cons.gameNameForLeaderBoard, facebookId,score);
         }
 

@@ -1,8 +1,10 @@
 // Stand-in for the sign-in plug-in that Login, FBHandler and LeaderBoard call: the signed-in user and
 // friends are read, at each call, from the JSON file that FACEBOOK_USER_FILE names; no user is built in.
+// As the plug-in's do, the answers come at the next frame.
 using System;
 using System.IO;
 using System.Text.Json.Nodes;
+using UnityEngine;
 
 public static class FacebookAndroid
 {
@@ -38,12 +40,12 @@ public class Facebook
 	{
 		string path = UserFile ();
 		if (path == null || graphPath != "me") {
-			completionHandler ("no signed-in user for " + graphPath + ": FACEBOOK_USER_FILE names no file", null);
+			Host.answers.Add (() => completionHandler ("no signed-in user for " + graphPath + ": FACEBOOK_USER_FILE names no file", null));
 			return;
 		}
 		JsonObject user = JsonNode.Parse (File.ReadAllText (path)).AsObject ();
 		user.Remove ("friends");
-		completionHandler (null, user.ToJsonString ());
+		Host.answers.Add (() => completionHandler (null, user.ToJsonString ()));
 	}
 
 	// Answers with {"data":[the friends]} as JSON text.
@@ -51,12 +53,12 @@ public class Facebook
 	{
 		string path = UserFile ();
 		if (path == null) {
-			completionHandler ("no signed-in user: FACEBOOK_USER_FILE names no file", null);
+			Host.answers.Add (() => completionHandler ("no signed-in user: FACEBOOK_USER_FILE names no file", null));
 			return;
 		}
 		JsonNode friends = JsonNode.Parse (File.ReadAllText (path)) ["friends"];
 		JsonObject answer = new JsonObject ();
 		answer ["data"] = friends == null ? new JsonArray () : friends.DeepClone ();
-		completionHandler (null, answer.ToJsonString ());
+		Host.answers.Add (() => completionHandler (null, answer.ToJsonString ()));
 	}
 }

@@ -81,7 +81,7 @@ namespace Server
 			case "/pbox/userlist.php":
 				return File.ReadAllText (usersFile);
 			case "/pbox/redeem.php":
-				string line = "redeem: user_id=" + query ["user_id"] + " email=" + query ["email"] + " uname=" + query ["uname"];
+				string line = "redeem: user_id=" + query ["user_id"] + " email=" + query ["email"] + " uname=" + query ["uname"] + " coins=" + query ["coins"];
 				lock (Redeems)
 					Redeems.Add (line);
 				Console.WriteLine (line);

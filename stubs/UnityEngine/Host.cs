@@ -30,6 +30,8 @@ namespace UnityEngine
 		internal static readonly List<GameObject> destroyed = new List<GameObject> ();
 		internal static readonly List<Invocation> invokes = new List<Invocation> ();
 		static readonly List<Routine> routines = new List<Routine> ();
+		// A plug-in's answers, handed over at the next frame, as the engine hands on its messages.
+		internal static readonly List<Action> answers = new List<Action> ();
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo> ();
 		static readonly List<(int index, string name, Action build)> scenes = new List<(int, string, Action)> ();
 		internal static bool building;
@@ -82,6 +84,14 @@ namespace UnityEngine
 		{
 			Time.deltaTime = deltaTime;
 			Time.time += deltaTime;
+			foreach (Action answer in answers.ToArray ()) {
+				answers.Remove (answer);
+				try {
+					answer ();
+				} catch (Exception e) {
+					LogException (e);
+				}
+			}
 			foreach (MonoBehaviour b in behaviours.ToArray ())
 				if (b.live && !b.started) {
 					b.started = true;
@@ -148,6 +158,7 @@ namespace UnityEngine
 			QuitRequested = false;
 			pendingLevel = null;
 			keys.Clear ();
+			answers.Clear ();
 			PlayerPrefs.Reload ();
 		}
 
