@@ -104,9 +104,9 @@ public class Contoller : MonoBehaviour
 						betPerPayLine.Add (1);
 				}
 				// The first icon sits one slot (120 units) below the reel origin.
-				posLine1 = 10 * -12f;
-				posLine2 = 10 * -12f;
-				posLine3 = 10 * -12f;
+				posLine1 = -120f;
+				posLine2 = -120f;
+				posLine3 = -120f;
 				InitializeSlote ();
 		}
 	
@@ -502,8 +502,8 @@ public class Contoller : MonoBehaviour
 
 		/// <summary>
 		/// Clears win markers and result text, rebuilds all reels from scratch at origin 0, and in
-		/// single player starts the stop tweens. The tween targets are 10 * -(reel length - 3) *
-		/// 120 + ... and match the ends computed in InitializeSlote: -17640, -29640 and -41640,
+		/// single player starts the stop tweens. The tween targets are -(reel length - 3) * 120 and
+		/// match the ends computed in InitializeSlote: -17640, -29640 and -41640,
 		/// with durations of 8, 14 and 18 seconds.
 		/// </summary>
 		public void BtnReset ()
@@ -535,17 +535,17 @@ public class Contoller : MonoBehaviour
 						col_3 [i] = "";
 			
 				}
-				posLine1 = 10 * -12f;
-				posLine2 = 10 * -12f;
-				posLine3 = 10 * -12f;
+				posLine1 = -120f;
+				posLine2 = -120f;
+				posLine3 = -120f;
 				InitializeSlote ();
 				// In multiplayer, BtnReset only rebuilds the reels. SpinRile1 starts the tweens,
 				// after the network columns arrive.
 				if(PlayerPrefs.GetInt("IsMultiPlayer") == 0)
 				{
-					TweenPosition.Begin(lineParent[0],8, new Vector3(0,10*-1764f,0));
-					TweenPosition.Begin(lineParent[1],14, new Vector3(0,10*-2964f,0));
-					TweenPosition.Begin(lineParent[2],18, new Vector3(0,10*-4164f,0));
+					TweenPosition.Begin(lineParent[0],8, new Vector3(0,-17640f,0));
+					TweenPosition.Begin(lineParent[1],14, new Vector3(0,-29640f,0));
+					TweenPosition.Begin(lineParent[2],18, new Vector3(0,-41640f,0));
 				}
 
 		
@@ -595,9 +595,9 @@ public class Contoller : MonoBehaviour
 								
 						} else {
 								appwarp.Instance.lableWaitIndicator.text = string.Empty;
-								TweenPosition.Begin(lineParent[0],8, new Vector3(0,10*-1764f,0));
-								TweenPosition.Begin(lineParent[1],14, new Vector3(0,10*-2964f,0));
-								TweenPosition.Begin(lineParent[2],18, new Vector3(0,10*-4164f,0));
+								TweenPosition.Begin(lineParent[0],8, new Vector3(0,-17640f,0));
+								TweenPosition.Begin(lineParent[1],14, new Vector3(0,-29640f,0));
+								TweenPosition.Begin(lineParent[2],18, new Vector3(0,-41640f,0));
 				}
 
 						// The first spin of a session is not charged here, because selecting lines
@@ -648,7 +648,7 @@ public class Contoller : MonoBehaviour
 				 
 				int lineNo = 0;
 				float winAmount = 0f;
-				lblInGame [7].transform.localPosition = new Vector3 (45f, 10*4.6f, 0);		
+				lblInGame [7].transform.localPosition = new Vector3 (45f, 46f, 0);		
 				yield return new WaitForSeconds (0.5f);
 				// Holds the payout per pay line and per bet step, in line order: 30, 20, 20, 20,
 				// 35. The sixth entry is not read. For example, a line 2 win with betPerPayLine 3
@@ -737,7 +737,7 @@ public class Contoller : MonoBehaviour
 				// step 2 with 3 players pays 30*2/3 = 20. A count of 0 would make the float
 				// division infinite.
 				int userInGame = appwarp.Instance.noOfJoinedUser;
-				lblInGame [7].transform.localPosition = new Vector3 (45f, 10*8.6f, 0);		
+				lblInGame [7].transform.localPosition = new Vector3 (45f, 86f, 0);		
 				yield return new WaitForSeconds (0.5f);
 
 				float[] line = { 100 * 0.3f, 100 * 0.2f, 100 * 0.2f, 100 * 0.2f, 100 * 0.35f, 100 * 0.35f };
@@ -806,7 +806,7 @@ public class Contoller : MonoBehaviour
 				
 						lblInGame [7].text = winAmount.ToString ();
 						lblInGame [7].GetComponent<TweenAlpha> ().value = 1f;
-						TweenPosition.Begin (lblInGame [7].gameObject, 1, new Vector3 (-270f, 10*15f, 0));
+						TweenPosition.Begin (lblInGame [7].gameObject, 1, new Vector3 (-270f, 150f, 0));
 			
 				} else {
 						MusicManagers.sharedInstance.playSoundEffects(SoundEffects.WrongSound);
