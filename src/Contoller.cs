@@ -80,8 +80,7 @@ public class Contoller : MonoBehaviour
 
 		void Start ()
 		{
-			string name = PlayerPrefs.GetString("userName");
-			lblCurrentPlayerName.text = name;
+			lblCurrentPlayerName.text = PlayerPrefs.GetString("userName");
 				line1ShowCase = new GameObject[3];
 				line2ShowCase = new GameObject[3];
 				line3ShowCase = new GameObject[3];

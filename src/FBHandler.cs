@@ -71,8 +71,7 @@ public class FBHandler : MonoBehaviour {
 			var obj = jsonObject["data"][i];
 			MultiPlayerController.Instance.FBUserName.Add ((string)obj["name"]);
 			MultiPlayerController.Instance.FBUserID.Add ((string)obj["id"]);
-			string profilepics3 = "http://graph.facebook.com/"+ (string)obj["id"] +"/picture?type=large";
-			picURL.Add(profilepics3);
+			picURL.Add("http://graph.facebook.com/"+ (string)obj["id"] +"/picture?type=large");
 		}
 		StartCoroutine(LoadFBFriendsImage());
 		StorageTest.Instance.FetchDataFromDB();

@@ -47,13 +47,11 @@ public class Login : MonoBehaviour {
 			if(PlayerPrefs.GetString("LastLogin","default").Equals("fblogin"))
 			{
 				BtnFBLogin();
-				string name=PlayerPrefs.GetString("userName");
-				lblPlayerName.text=name;
+				lblPlayerName.text=PlayerPrefs.GetString("userName");
 			}
 			else if(PlayerPrefs.GetString("LastLogin","default").Equals("guestLogin"))
 			{
-				string name = PlayerPrefs.GetString("userName");
-				lblPlayerName.text=name;
+				lblPlayerName.text=PlayerPrefs.GetString("userName");
 				multiPlayerOption.SetActive(false);
 				makeUIVisible(screen[2]);
 			}
@@ -98,8 +96,7 @@ public class Login : MonoBehaviour {
 	
 	private bool isFB;
 	public void BtnGuestLogin(){
-		string name=PlayerPrefs.GetString("userName");
-		lblPlayerName.text = name;
+		lblPlayerName.text = PlayerPrefs.GetString("userName");
 		makeUIVisible (screen [2]);
 		ScrollViewPrefab.SetActive (false);
 	}

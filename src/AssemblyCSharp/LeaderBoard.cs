@@ -83,13 +83,11 @@ public class LeaderBoard : MonoBehaviour
         scoreBoardService = App42API.BuildScoreBoardService();
         if(FacebookAndroid.isSessionValid())
         {
-            string facebookId=userNm;
-            scoreBoardService.SaveUserScore(cons.gameNameForLeaderBoard, facebookId,score);
+            scoreBoardService.SaveUserScore(cons.gameNameForLeaderBoard, userNm,score);
         }
         else
         {
-            string facebookId=userNm;
-            scoreBoardService.SaveUserScore(cons.gameNameForLeaderBoard, facebookId,score);
+            scoreBoardService.SaveUserScore(cons.gameNameForLeaderBoard, userNm,score);
         }
 
     }
