@@ -36,9 +36,9 @@ public class FBHandler : MonoBehaviour {
 			return;
 		}
 		JSONNode jsonObject = JSON.Parse(result.ToString ());
-		fbUserName = (string)jsonObject ["name"];
-		fbUserId = (string)jsonObject ["id"];
-		fbUserFirstName = (string)jsonObject ["first_name"];
+		fbUserName = jsonObject ["name"];
+		fbUserId = jsonObject ["id"];
+		fbUserFirstName = jsonObject ["first_name"];
 		Contoller.Instance.lblCurrentPlayerName.text = fbUserFirstName;
 		PlayerPrefs.SetString ("userName", fbUserFirstName);
 		//load user pic
@@ -69,8 +69,8 @@ public class FBHandler : MonoBehaviour {
 		for(int i=0;i< jsonObject["data"].Count;i++)
 		{
 			var obj = jsonObject["data"][i];
-			MultiPlayerController.Instance.FBUserName.Add ((string)obj["name"]);
-			MultiPlayerController.Instance.FBUserID.Add ((string)obj["id"]);
+			MultiPlayerController.Instance.FBUserName.Add (obj["name"]);
+			MultiPlayerController.Instance.FBUserID.Add (obj["id"]);
 			picURL.Add("http://graph.facebook.com/"+ (string)obj["id"] +"/picture?type=large");
 		}
 		StartCoroutine(LoadFBFriendsImage());

@@ -81,10 +81,10 @@ public class Login : MonoBehaviour {
 			}
 			JSONNode jsonObject = JSON.Parse(result.ToString ());
 			Debug.Log("Email id :: "+(string)jsonObject ["email"]);
-			PlayerPrefs.SetString ("kEmail", (string)jsonObject ["email"]);
-			fbUserName = (string)jsonObject ["name"];
-			fbUserId = (string)jsonObject ["id"];
-			fbUserFirstName = (string)jsonObject ["first_name"];
+			PlayerPrefs.SetString ("kEmail", jsonObject ["email"]);
+			fbUserName = jsonObject ["name"];
+			fbUserId = jsonObject ["id"];
+			fbUserFirstName = jsonObject ["first_name"];
 			PlayerPrefs.SetString("LastLogin","fblogin");
 			PlayerPrefs.SetString("userName",fbUserFirstName);
 			lblPlayerName.text = fbUserFirstName;

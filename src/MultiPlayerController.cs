@@ -82,17 +82,17 @@ public class MultiPlayerController : MonoBehaviour
 			tablePos.Add (GameObject.Find ("Tables/"+i).transform.localPosition);
 			tableParent.Add (GameObject.Find ("Tables/"+i));
 
-			btnInviteT.Add (GameObject.Find (string.Empty + i.ToString () + "btnInvite").GetComponent<UIButton> ());
+			btnInviteT.Add (GameObject.Find (i.ToString () + "btnInvite").GetComponent<UIButton> ());
 		
-			btnJoinT.Add (GameObject.Find (string.Empty + i.ToString () + "btnJoin").GetComponent<UIButton> ());
+			btnJoinT.Add (GameObject.Find (i.ToString () + "btnJoin").GetComponent<UIButton> ());
 
-			profilePicT.Add (GameObject.Find (string.Empty + i.ToString () + "ProfilePic").GetComponent<UITexture> ());
+			profilePicT.Add (GameObject.Find (i.ToString () + "ProfilePic").GetComponent<UITexture> ());
 		
-			lblAmountT.Add (GameObject.Find (string.Empty + i.ToString () + "lblAmount").GetComponent<UILabel> ()); 
+			lblAmountT.Add (GameObject.Find (i.ToString () + "lblAmount").GetComponent<UILabel> ()); 
 
-			lblUserNameT.Add (GameObject.Find (string.Empty + i.ToString () + "lblName").GetComponent<UILabel> ());
+			lblUserNameT.Add (GameObject.Find (i.ToString () + "lblName").GetComponent<UILabel> ());
 
-			spritesLoading.Add (GameObject.Find (string.Empty + i.ToString () + "ProfileBGForTurn").GetComponent<UISprite> ());
+			spritesLoading.Add (GameObject.Find (i.ToString () + "ProfileBGForTurn").GetComponent<UISprite> ());
 
 			// Turn timer ring starts empty; TurnManager drives it from 100 down to 0.
 			spritesLoading [i].fillAmount = 0;
@@ -229,8 +229,8 @@ public class MultiPlayerController : MonoBehaviour
 			GameObject instance = NGUITools.AddChild (gridRInvitation, prfbRInvitation);
 			// Row name is the 1-based storage index, read back by accept and decline to shift
 			// later entries down; the shift renames the later rows to match.
-			instance.name=string.Empty+i.ToString();
-			imageUrlInvitation.Add((string)jData["ProfilePic"]);
+			instance.name=i.ToString();
+			imageUrlInvitation.Add(jData["ProfilePic"]);
 			imageTextureInvitation.Add(instance.gameObject.GetComponentInChildren<UITexture> ());
 
 			btnRInvitationAccept.Add(instance.transform.FindChild("btnAccept").GetComponent<UIButton>());
@@ -355,7 +355,7 @@ public class MultiPlayerController : MonoBehaviour
 		optionScreen.SetActive (false);
 		gamePlayScreen.SetActive (true);
 		// Room creator always sits at seat 0.
-		joinedTableNo = string.Empty + 0;
+		joinedTableNo = "0";
 		//game specific
 		appwarp.Instance.ConnectUser (FBHandler.Instance.fbUserFirstName, FBHandler.Instance.fbUserId);
 
@@ -495,7 +495,7 @@ public class MultiPlayerController : MonoBehaviour
 		//names
 		lblUserNameT [TableNo].text =FBHandler.Instance.fbUserFirstName;
 
-		lblAmountT [TableNo].text =(PlayerPrefs.GetFloat ("BronzeChips").ToString ());
+		lblAmountT [TableNo].text =PlayerPrefs.GetFloat ("BronzeChips").ToString ();
 		lblAmountT [TableNo].gameObject.name = appwarp.Instance.username;
 		//profilePics
 		
@@ -545,7 +545,7 @@ public class MultiPlayerController : MonoBehaviour
 		for (int i=0; i<5; i++) {
 			// Find returns only active objects, so only seats whose join button is still shown are
 			// switched to invite.
-			if (GameObject.Find (string.Empty + i.ToString () + "btnJoin") != null) {
+			if (GameObject.Find (i.ToString () + "btnJoin") != null) {
 				btnJoinT [i].gameObject.SetActive (false);
 				btnInviteT [i].gameObject.SetActive (true);
 			}
@@ -597,7 +597,7 @@ public class MultiPlayerController : MonoBehaviour
 		
 		
 		for (int i=0; i<5; i++) {
-			if (GameObject.Find (string.Empty + i.ToString () + "btnJoin") != null) {
+			if (GameObject.Find (i.ToString () + "btnJoin") != null) {
 				btnJoinT [i].gameObject.SetActive (false);
 				btnInviteT [i].gameObject.SetActive (true);
 			}
@@ -627,7 +627,7 @@ public class MultiPlayerController : MonoBehaviour
 		}
 		moveCount += 1;
 		// Finds the seat through its amount label, which was renamed to the username.
-		GameObject go = GameObject.Find (string.Empty + nextMoveTo).transform.parent.gameObject;
+		GameObject go = GameObject.Find (nextMoveTo).transform.parent.gameObject;
 		spriteForLoading = go.transform.FindChild ("ProfileBGForTurn").GetComponent<UISprite> ();
 
 		// Turn timer runs 15 seconds, calling LoadingBar with values falling from 100 to 0.
@@ -646,7 +646,7 @@ public class MultiPlayerController : MonoBehaviour
 	}
 	public void UpdatePlayerAmount (string lblName, string amount)
 	{
-		GameObject.Find (string.Empty + lblName).GetComponent<UILabel> ().text = string.Empty + amount;
+		GameObject.Find (lblName).GetComponent<UILabel> ().text = amount;
 	}
 
 	#region handle chack box of invitation

@@ -106,7 +106,7 @@ public class appwarp : MonoBehaviour
 				MultiPlayerController.Instance.popUpLoading.SetActive(false);
 				MultiPlayerController.Instance.gamePlayScreen.SetActive(true);
 				Debug.Log ("8");
-				MultiPlayerController.Instance.joinedTableNo= ""+0;
+				MultiPlayerController.Instance.joinedTableNo= "0";
 				MultiPlayerController.Instance.AssignPlayer(0,FBHandler.Instance.fbUserPic,FBHandler.Instance.fbUserFirstName,PlayerPrefs.GetFloat("BronzeChips").ToString());
 
 				Dictionary<string,object>properties=new Dictionary<string, object>();
@@ -167,9 +167,9 @@ public class appwarp : MonoBehaviour
 			JSONClass colums = new JSONClass();
 			// Each column is sent as the three showcase tags joined by commas, for example
 			// "a,b,c".
-			colums["Collum_1"]=""+Contoller.Instance.line1ShowCase[0].tag+","+Contoller.Instance.line1ShowCase[1].tag+","+Contoller.Instance.line1ShowCase[2].tag;
-			colums["Collum_2"]=""+Contoller.Instance.line2ShowCase[0].tag+","+Contoller.Instance.line2ShowCase[1].tag+","+Contoller.Instance.line2ShowCase[2].tag;
-			colums["Collum_3"]=""+Contoller.Instance.line3ShowCase[0].tag+","+Contoller.Instance.line3ShowCase[1].tag+","+Contoller.Instance.line3ShowCase[2].tag;
+			colums["Collum_1"]=Contoller.Instance.line1ShowCase[0].tag+","+Contoller.Instance.line1ShowCase[1].tag+","+Contoller.Instance.line1ShowCase[2].tag;
+			colums["Collum_2"]=Contoller.Instance.line2ShowCase[0].tag+","+Contoller.Instance.line2ShowCase[1].tag+","+Contoller.Instance.line2ShowCase[2].tag;
+			colums["Collum_3"]=Contoller.Instance.line3ShowCase[0].tag+","+Contoller.Instance.line3ShowCase[1].tag+","+Contoller.Instance.line3ShowCase[2].tag;
 			WarpClient.GetInstance().SendChat(colums.ToString());
 			// Without this cancel the repeat would keep ticking below zero, calling startGame and
 			// resending columns every second.
@@ -228,9 +228,9 @@ public class appwarp : MonoBehaviour
 			lableWaitIndicator.text=string.Empty;
 			WarpClient.GetInstance().startGame();
 			JSONClass colums = new JSONClass();
-			colums["Collum_1"]=""+Contoller.Instance.line1ShowCase[0].tag+","+Contoller.Instance.line1ShowCase[1].tag+","+Contoller.Instance.line1ShowCase[2].tag;
-			colums["Collum_2"]=""+Contoller.Instance.line2ShowCase[0].tag+","+Contoller.Instance.line2ShowCase[1].tag+","+Contoller.Instance.line2ShowCase[2].tag;
-			colums["Collum_3"]=""+Contoller.Instance.line3ShowCase[0].tag+","+Contoller.Instance.line3ShowCase[1].tag+","+Contoller.Instance.line3ShowCase[2].tag;
+			colums["Collum_1"]=Contoller.Instance.line1ShowCase[0].tag+","+Contoller.Instance.line1ShowCase[1].tag+","+Contoller.Instance.line1ShowCase[2].tag;
+			colums["Collum_2"]=Contoller.Instance.line2ShowCase[0].tag+","+Contoller.Instance.line2ShowCase[1].tag+","+Contoller.Instance.line2ShowCase[2].tag;
+			colums["Collum_3"]=Contoller.Instance.line3ShowCase[0].tag+","+Contoller.Instance.line3ShowCase[1].tag+","+Contoller.Instance.line3ShowCase[2].tag;
 			WarpClient.GetInstance().SendChat(colums.ToString());
 			CancelInvoke("StartCountDownForResume");
 		}
