@@ -45,8 +45,8 @@ public class Contoller : MonoBehaviour
 		public float betAmount;
 		/// <summary>
 		/// Counts the chips taken by BtnAdd and by selecting lines since the last spin, less those
-		/// that BtnDeduct and deselecting gave back. SpinRile1 adds them back after deducting the
-		/// full betAmount, so those chips are charged once.
+		/// that BtnDeduct and deselecting gave back. SpinRileAfterHandle adds them back after
+		/// deducting the full betAmount, so those chips are charged once.
 		/// </summary>
 		public float addDuplicate;
 		int spinNo;
@@ -538,8 +538,8 @@ public class Contoller : MonoBehaviour
 				posLine2 = -120f;
 				posLine3 = -120f;
 				InitializeSlote ();
-				// In multiplayer, BtnReset only rebuilds the reels. SpinRile1 starts the tweens,
-				// after the network columns arrive.
+				// In multiplayer, BtnReset only rebuilds the reels. SpinRileAfterHandle starts the
+				// tweens, after the network columns arrive.
 				if(PlayerPrefs.GetInt("IsMultiPlayer") == 0)
 				{
 					TweenPosition.Begin(lineParent[0],8, new Vector3(0,-17640f,0));
@@ -553,7 +553,8 @@ public class Contoller : MonoBehaviour
 
 		/// <summary>
 		/// A spin needs at least one selected line or a remaining free spin, plus the chips that
-		/// SpinRile1 checks. ristrictPanle is shown to block input until the result is shown.
+		/// SpinRileAfterHandle checks. ristrictPanle is shown to block input until the result is
+		/// shown.
 		/// </summary>
 		public void SpinRile ()
 		{
@@ -566,7 +567,7 @@ public class Contoller : MonoBehaviour
 								if (PlayerPrefs.GetInt ("RemainingSpin") > 0)
 										PlayerPrefs.SetInt ("RemainingSpin", PlayerPrefs.GetInt ("RemainingSpin") - 1);
 
-								StartCoroutine (SpinRile1 ());
+								StartCoroutine (SpinRileAfterHandle ());
 								handle.GetComponent<Animation> ().Play ();
 								lblInGame [2].text = PlayerPrefs.GetInt ("RemainingSpin").ToString ();
 						}
@@ -578,7 +579,7 @@ public class Contoller : MonoBehaviour
 		/// <summary>
 		/// The 0.45 s wait lets the handle animation play before the reels move.
 		/// </summary>
-		public IEnumerator SpinRile1 ()
+		public IEnumerator SpinRileAfterHandle ()
 		{
 				yield return new WaitForSeconds (0.45f);
 				isSpinFirst = true;

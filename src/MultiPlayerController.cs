@@ -407,7 +407,7 @@ public class MultiPlayerController : MonoBehaviour
 
 	}
 
-	public void AssignPlayerInJoinModeLogic2 (List<string> JoinedUser)
+	public void AssignPlayerInJoinMode (List<string> JoinedUser)
 	{
 		gamePlayScreen.SetActive (true);
 		for (int i=0; i<btnJoinT.Count; i++) {
@@ -452,7 +452,7 @@ public class MultiPlayerController : MonoBehaviour
 		}
 
 	}
-	public void AssignSingleAvtarLogic2 (int tableNo, string user)
+	public void AssignSingleAvtar (int tableNo, string user)
 	{
 		string _name = user.Substring (0, user.IndexOf ("@"));
 		string _id = user.Substring (user.IndexOf ("@") + 1, user.Length - (user.IndexOf ("@") + 1));

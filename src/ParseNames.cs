@@ -92,13 +92,13 @@ public class ParseNames : MonoBehaviour {
 	
 	IEnumerator insertData()
 	{
-		WWW request1	=	new WWW(strInsert);
+		WWW request		=	new WWW(strInsert);
 		
-		yield return request1;
+		yield return request;
 		
-		if(request1.error	==	null || request1.error	==	string.Empty)
+		if(request.error	==	null || request.error	==	string.Empty)
 		{
-			var results =  JSON.Parse(request1.text);
+			var results =  JSON.Parse(request.text);
 			string strStatus	=	results[0]["status"].ToString();
 			strStatus	=	strStatus.Replace("\"",	" ");
 			strStatus	=	strStatus.Trim();

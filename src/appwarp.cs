@@ -177,7 +177,7 @@ public class appwarp : MonoBehaviour
 		}
 	}
 
-	public void StartCountDown2(){
+	public void StartCountDownOnce(){
 		// Only the first call starts the repeat, which prevents overlapping countdowns that would
 		// each decrement waitTime.
 		if (!isCountStarted) {

@@ -68,16 +68,16 @@ namespace AssemblyCSharp
 			appwarp.Instance.roomOwner = eventObj.Data.Owner;
 			// The player is the last of the joined users.
 			appwarp.Instance.noOfJoinedUser = eventObj.JoinedUsers.Length;
-			MultiPlayerController.Instance.AssignPlayerInJoinModeLogic2 (new List<string> (eventObj.JoinedUsers));
+			MultiPlayerController.Instance.AssignPlayerInJoinMode (new List<string> (eventObj.JoinedUsers));
 		}
 
 		public void onUserJoinedRoom (string userName)
 		{
 			Debug.Log ("user joined " + userName);
 			appwarp.Instance.noOfJoinedUser += 1;
-			MultiPlayerController.Instance.AssignSingleAvtarLogic2 (appwarp.Instance.noOfJoinedUser - 1, userName);
+			MultiPlayerController.Instance.AssignSingleAvtar (appwarp.Instance.noOfJoinedUser - 1, userName);
 			if (appwarp.Instance.roomOwner.Equals (appwarp.Instance.username)) {
-				appwarp.Instance.StartCountDown2 ();
+				appwarp.Instance.StartCountDownOnce ();
 			}
 		}
 
