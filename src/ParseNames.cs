@@ -210,7 +210,7 @@ public class ParseNames : MonoBehaviour {
 
 	public void RedeemForWebService(string emailOfPlayer, float coinsRedeemed)
 	{
-		strRedeemURLfinal="http://game-api.example/pbox/redeem.php?user_id="+PlayerPrefs.GetString("id")+"&email="+(string.IsNullOrEmpty(emailOfPlayer) ? emailOfPlayer : WWW.EscapeURL(emailOfPlayer))+"&uname="+WWW.EscapeURL(PlayerPrefs.GetString("userName"))+"&coins="+coinsRedeemed;
+		strRedeemURLfinal=redeemURL+"?user_id="+PlayerPrefs.GetString("id")+"&email="+(string.IsNullOrEmpty(emailOfPlayer) ? emailOfPlayer : WWW.EscapeURL(emailOfPlayer))+"&uname="+WWW.EscapeURL(PlayerPrefs.GetString("userName"))+"&coins="+coinsRedeemed;
 		StartCoroutine(redeemRequest());
 	}
 
