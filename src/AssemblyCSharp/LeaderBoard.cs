@@ -31,7 +31,7 @@ public class LeaderBoard : MonoBehaviour
         scoreBoardService = App42API.BuildScoreBoardService ();
 
         float bronchips=PlayerPrefs.GetFloat("BronzeChips");
-        float incredScore=PlayerPrefs.GetFloat("lastSubmitted");
+        float lastSubmittedScore=PlayerPrefs.GetFloat("lastSubmitted");
         if(Application.loadedLevelName=="Login"){
             FetchLeaderBoardData();
         }
@@ -40,7 +40,7 @@ public class LeaderBoard : MonoBehaviour
 
         // PlayerPrefs.GetFloat returns 0 for a missing key, so on first run any positive chip
         // count passes this check.
-        if(bronchips>incredScore){
+        if(bronchips>lastSubmittedScore){
 
             ScoreBoardService scoreBoardService=App42API.BuildScoreBoardService();
             string userNm=PlayerPrefs.GetString("userName");
